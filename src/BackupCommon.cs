@@ -437,9 +437,8 @@ namespace BackUpRestoreAccessor
             }
             // Data[0] is read without a length check, so a successful read that returns no bytes
             // throws here.
-            LogHelper.WriteLog(new MsgInfo() { Caption = "是否支持备份", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageResult.Data[0], PrimitiveTypeOperation.ByteOperation.GetBitsValue(packageResult.Data[0], 3, 3) == 0x1), ErrLevel = ErrLevel.Debug });
-            // Bit 2 of the byte read from 0x02000230 decides support, while the log line above
-            // reports bit 3, so the logged flag and the return value can disagree.
+            LogHelper.WriteLog(new MsgInfo() { Caption = "是否支持备份", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageResult.Data[0], PrimitiveTypeOperation.ByteOperation.GetBitsValue(packageResult.Data[0], 2, 2) == 0x1), ErrLevel = ErrLevel.Debug });
+            // Bit 2 of the byte read from 0x02000230 decides support.
             return PrimitiveTypeOperation.ByteOperation.GetBitsValue(packageResult.Data[0], 2, 2) == 0x1;
         }
         /// <summary>
