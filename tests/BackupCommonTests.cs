@@ -1,4 +1,3 @@
-using BackUpRestoreAccessor;
 using SI.ControllerMode;
 using SI.ControllerMode.Equipment;
 using Singleton;
