@@ -309,16 +309,18 @@ namespace BackUpRestoreAccessor
                 return false;
             }
 
-            // After the verify command is sent, the completion flag of the first card alone
-            // decides whether the restore continues, even when several cards were addressed.
+            // After the verify command is sent, the completion flag and the Flash check of the
+            // first card alone decide whether the restore continues, even when several cards were
+            // addressed.
             if (IsSuccess(equipments[0]) == false)
             {
                 return false;
             }
 
-            // The Flash check result is not used, so a failed Flash verification does not stop the
-            // restore; only the completion flag read above can abort it.
-            IsFlashSuccess(equipments[0]);
+            if (IsFlashSuccess(equipments[0]) == false)
+            {
+                return false;
+            }
 
             // The steps after verification use shorter timeouts of 5000 ms and 500 ms, and they
             // are not logged.
@@ -398,10 +400,13 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout          = 12000;                                                        // （该命令需要10秒的时候）
             packageRequest.AfterTimeout     = 1000;                                                         // 发送超时(单位:ms)
 
-            // This first send is logged but its result is not checked; the method returns true or
-            // false from the second write alone.
+            // A failed first send stops the restore before the second write.
             PackageResult result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
             LogHelper.WriteLog(new MsgInfo() { Caption = "从用户区还原", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result2 != PackageResult.Success)
+            {
+                return false;
+            }
 
             packageRequest.DataThree = new byte[] { 0x07 };
             packageRequest.ScanboardAddr = 0x01000006;

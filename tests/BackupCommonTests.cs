@@ -33,6 +33,21 @@ namespace BackUpRestoreAccessor.Tests
             return cards;
         }
 
+        /// <summary>
+        /// Gives the card one Flash verify record; it passes when first is 5.
+        /// </summary>
+        static void FlashRecord(AbstractEquipment card, byte first)
+        {
+            byte[] record = { first, 5, 5, 0, 0, 0, 0, 0, 0, 0, 0, 0x55, 0xAA, 0, 0, 0 };
+            Dictionary<uint, byte> registers = ((ReceivingCard)card).Registers;
+            registers[0x03002002] = 1;
+            registers[0x03002003] = 1;
+            for (uint i = 0; i < 16; i++)
+            {
+                registers[0x03003400 + i] = record[i];
+            }
+        }
+
         static byte At(AbstractEquipment card, uint address)
         {
             return ((ReceivingCard)card).Registers[address];
@@ -70,6 +85,7 @@ namespace BackUpRestoreAccessor.Tests
         {
             List<AbstractEquipment> cards = Cards(0x00);
             ((ReceivingCard)cards[0]).Registers[0x020004ce] = 0x5a;
+            FlashRecord(cards[0], 5);
             Assert.True(Select(EquipmentConnectionMode.COM).RestoreFromFactory(cards));
             Assert.All(cards, card => Assert.Equal(0x05, At(card, 0x100001A4)));
         }
@@ -80,6 +96,11 @@ namespace BackUpRestoreAccessor.Tests
             List<AbstractEquipment> cards = Cards(0x5a);
             Assert.True(Select(EquipmentConnectionMode.COM).RestoreFromUser(cards));
             Assert.All(cards, card => Assert.Equal(0x07, At(card, 0x01000006)));
+
+            List<AbstractEquipment> failed = Cards(0x5a);
+            ((ReceivingCard)failed[1]).IsOnline = false;
+            Assert.False(Select(EquipmentConnectionMode.COM).RestoreFromUser(failed));
+            Assert.False(((ReceivingCard)failed[0]).Registers.ContainsKey(0x01000006));
         }
 
         [Fact]
@@ -119,12 +140,17 @@ namespace BackUpRestoreAccessor.Tests
         }
 
         [Fact]
-        public void RestoreFromFactoryStopsWhenTheFlagIsNotSuccess()
+        public void RestoreFromFactoryStopsWhenTheFlagOrTheFlashCheckIsNotSuccess()
         {
             IBackupRestore backupRestore = Select(EquipmentConnectionMode.COM);
             List<AbstractEquipment> failed = Cards(0xa5);
             Assert.False(backupRestore.RestoreFromFactory(failed));
             Assert.False(((ReceivingCard)failed[0]).Registers.ContainsKey(0x01000096));
+
+            List<AbstractEquipment> mismatched = Cards(0x5a);
+            FlashRecord(mismatched[0], 4);
+            Assert.False(backupRestore.RestoreFromFactory(mismatched));
+            Assert.False(((ReceivingCard)mismatched[0]).Registers.ContainsKey(0x01000096));
 
             List<AbstractEquipment> unreadable = Cards(0x5a);
             ((ReceivingCard)unreadable[0]).Registers.Remove(0x020004ce);
