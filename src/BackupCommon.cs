@@ -144,11 +144,10 @@ namespace BackUpRestoreAccessor
         /// <param name="equipments"></param>
         public bool BackupToFactory(List<AbstractEquipment> equipments)
         {
-            bool result = false;
             // A null or empty card list returns false before anything is sent.
             if (equipments == null || equipments.Count == 0)
             {
-                return result;
+                return false;
             }
 
             PackageRequestV3 packageRequest = new PackageRequestV3();
@@ -186,10 +185,9 @@ namespace BackUpRestoreAccessor
         /// <param name="equipments"></param>
         public bool BackupToUser(List<AbstractEquipment> equipments)
         {
-            bool result = false;
             if (equipments == null || equipments.Count == 0)
             {
-                return result;
+                return false;
             }
 
             PackageRequestV3 packageRequest = new PackageRequestV3();
@@ -280,10 +278,9 @@ namespace BackUpRestoreAccessor
         /// <param name="equipments"></param>
         public bool RestoreFromFactory(List<AbstractEquipment> equipments)
         {
-            bool result = false;
             if (equipments == null || equipments.Count == 0)
             {
-                return result;
+                return false;
             }
 
             // Only the first card is asked for backup data, and in this class that check always
@@ -291,7 +288,7 @@ namespace BackUpRestoreAccessor
             if (IsHasBackupData(equipments[0]) == false)
             {
                 LogHelper.WriteLog(new MsgInfo() { Caption = "从工厂区还原", Content = "无备份数据", ErrLevel = ErrLevel.Debug });
-                return result;
+                return false;
             }
 
             PackageRequestV3 packageRequest = new PackageRequestV3();
@@ -388,10 +385,9 @@ namespace BackUpRestoreAccessor
         /// <param name="equipments"></param>
         public bool RestoreFromUser(List<AbstractEquipment> equipments)
         {
-            bool result = false;
             if (equipments == null || equipments.Count == 0)
             {
-                return result;
+                return false;
             }
 
             PackageRequestV3 packageRequest = new PackageRequestV3();
