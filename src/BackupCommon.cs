@@ -159,9 +159,9 @@ namespace BackUpRestoreAccessor
 
             // The write goes to every card in the list; the broadcast flag comes from the current
             // equipment selection.
-            PackageResult result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到工厂区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            PackageResult result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到工厂区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -175,9 +175,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = ScanBoardAccessor.SendScanBoardParameters.Instance.Param.GetCalibrationSolidTime(Nova.DMLayer.Object.CommonConstValue.Instance.ReceiverCardInstance);  //回读数据时预设的指定的超时时间（ms）
             packageRequest.AfterTimeout = 1000;                                              // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到工厂区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            return result2 == PackageResult.Success;
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到工厂区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            return result == PackageResult.Success;
         }
         /// <summary>
         /// 备份数据到用户区域
@@ -199,9 +199,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 21000;
             packageRequest.AfterTimeout = 1000;                                             // 发送超时(单位:ms)
 
-            PackageResult result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            PackageResult result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -211,9 +211,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 21000;
             packageRequest.AfterTimeout = 1000;                                             // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -225,9 +225,9 @@ namespace BackUpRestoreAccessor
             packageRequest.AfterTimeout = 1000;                                             // 发送超时(单位:ms)
             packageRequest.Timeout = ScanBoardAccessor.SendScanBoardParameters.Instance.Param.GetCalibrationSolidTime(Nova.DMLayer.Object.CommonConstValue.Instance.ReceiverCardInstance);
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -237,9 +237,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 21000;
             packageRequest.AfterTimeout = 1000;                                             // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -249,9 +249,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 21000;
             packageRequest.AfterTimeout = 1000;                                             // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -263,9 +263,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 21000;
             packageRequest.AfterTimeout = 1000;                                             // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "备份数据到应用区", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -299,9 +299,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout          = 21000;                                                        //（该命令需要20秒的时候）
             packageRequest.AfterTimeout     = 1000;                                                         // 发送超时(单位:ms)
 
-            PackageResult result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "1、一键校验命令（校验工厂区和灯板Flash）", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            PackageResult result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "1、一键校验命令（校验工厂区和灯板Flash）", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -326,8 +326,8 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 5000;
             packageRequest.AfterTimeout = 500;                                                              // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -337,8 +337,8 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 5000;
             packageRequest.AfterTimeout = 500;                                                              // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -348,8 +348,8 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 5000;
             packageRequest.AfterTimeout = 500;                                                              // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -361,8 +361,8 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 5000;
             packageRequest.AfterTimeout = 500;                                                              // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -372,8 +372,8 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 5000;
             packageRequest.AfterTimeout = 500;                                                              // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            if (result2 != PackageResult.Success)
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -397,9 +397,9 @@ namespace BackUpRestoreAccessor
             packageRequest.AfterTimeout     = 1000;                                                         // 发送超时(单位:ms)
 
             // A failed first send stops the restore before the second write.
-            PackageResult result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "从用户区还原", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            if (result2 != PackageResult.Success)
+            PackageResult result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "从用户区还原", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            if (result != PackageResult.Success)
             {
                 return false;
             }
@@ -409,9 +409,9 @@ namespace BackUpRestoreAccessor
             packageRequest.Timeout = 5000;
             packageRequest.AfterTimeout = 500;															    // 发送超时(单位:ms)
 
-            result2 = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
-            LogHelper.WriteLog(new MsgInfo() { Caption = "从用户区还原", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result2 == PackageResult.Success), ErrLevel = ErrLevel.Debug });
-            return result2 == PackageResult.Success;
+            result = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.SendData(packageRequest, false, equipments, false, 30000, SelectedEquipmentManager.Instance.IsSingleCardBoardCast);
+            LogHelper.WriteLog(new MsgInfo() { Caption = "从用户区还原", Content = string.Format("addr={0}|data={1}|{2}", packageRequest.ScanboardAddr, packageRequest.DataThree[0], result == PackageResult.Success), ErrLevel = ErrLevel.Debug });
+            return result == PackageResult.Success;
         }
         /// <summary>
         /// 是否有备份数据
