@@ -485,18 +485,18 @@ namespace BackUpRestoreAccessor
                 return false;
             }
             // The address is switched before the length is known because the request object is
-            // reused for the second read; Length is set only after num is validated.
+            // reused for the second read; Length is set only after recordCount is validated.
             packageRequest.ScanboardAddr = 0x03003400;
             // The two bytes read from 0x03002002 multiply into the record count; e.g. 2 and 3 give
             // 6 records of 16 bytes, so the next read asks for 96 bytes. A zero in either byte
             // stops the check before any record read.
-            int num = packageResult.Data[0] * packageResult.Data[1];
-            if (num == 0)
+            int recordCount = packageResult.Data[0] * packageResult.Data[1];
+            if (recordCount == 0)
             {
                 LogHelper.WriteLog(new MsgInfo() { Caption = "操作完成状态标志", Content = "读取flash长度异常", ErrLevel = ErrLevel.Debug });
                 return false;
             }
-            packageRequest.Length = 16 * num;
+            packageRequest.Length = 16 * recordCount;
             packageResult = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor.ReadData(packageRequest, false, equip, 30000);
             if (packageResult.State != PackageResult.Success)
             {
@@ -505,7 +505,7 @@ namespace BackUpRestoreAccessor
             }
             // Each 16-byte record passes only when bytes 0 to 2 are 5, byte 11 is 0x55 and byte 12
             // is 0xAA; the first record that differs makes the whole check false.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < recordCount; i++)
             {
                 if ((packageResult.Data[i * 16] == 5) &&
                     (packageResult.Data[i * 16 + 1] == 5) &&
